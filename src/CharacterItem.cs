@@ -1,0 +1,4 @@
+//Elemento de la lista de personajes del controlador
+public class CharacterItem
+{
+}

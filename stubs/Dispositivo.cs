@@ -1,0 +1,25 @@
+// Sustituto de las funciones del telefono (red, avisos toast y vibracion): la red es la de esta maquina,
+// el toast y la vibracion se escriben en la consola.
+using System;
+using System.Net.NetworkInformation;
+
+public static class AndroidNativeFunctions
+{
+    public static bool isConnectInternet()
+    {
+        return NetworkInterface.GetIsNetworkAvailable();
+    }
+
+    public static void ShowToast(string mensaje)
+    {
+        Console.WriteLine("[toast] " + mensaje);
+    }
+}
+
+public static class Vibration
+{
+    public static void Vibrate(long milisegundos)
+    {
+        Console.WriteLine("[buzz] " + milisegundos + " ms");
+    }
+}
