@@ -1,8 +1,8 @@
 //Estado compartido por los scripts del juego
 public class Globales
 {
-    public static bool sonido = true;
-    public static bool vibracion = true;
+    public static bool sonido;
+    public static bool vibracion;
     public static bool esInicio;
     public static bool tieneEmergenteVideo;
     public static bool es_invencible;

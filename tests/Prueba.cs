@@ -60,6 +60,14 @@ public abstract class Prueba : IDisposable
         Espera(12);
     }
 
+    //Fin de la carrera con la continuacion del tipo dado, y un segundo para que su ventana entre
+    protected static void Choca(int tipo)
+    {
+        Globales.tipo_emegente_video = tipo;
+        Escena.Choca();
+        Espera(1);
+    }
+
     protected static bool EnSitio(GameObject init, GameObject target)
     {
         return init.activeInHierarchy && init.transform.position == target.transform.position;

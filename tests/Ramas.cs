@@ -90,9 +90,7 @@ public class Ramas : Prueba
     public void Cada_tipo_de_continuacion_desliza_su_ventana(int tipo, bool video, bool vida)
     {
         Abre();
-        Globales.tipo_emegente_video = tipo;
-        Escena.Choca();
-        Espera(1);
+        Choca(tipo);
         Assert.Equal(video, EnSitio(control.init_ventanaVideo, control.target_ventanaVideo));
         Assert.Equal(vida, EnSitio(control.init_ventanaVida, control.target_ventanaVida));
     }
@@ -104,9 +102,7 @@ public class Ramas : Prueba
     {
         Abre();
         Carrera();
-        Globales.tipo_emegente_video = 1;
-        Escena.Choca();
-        Espera(1);
+        Choca(1);
         if (recompensa)
         {
             control.OnAdReceiveReward();

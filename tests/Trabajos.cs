@@ -200,9 +200,7 @@ public class Trabajos : Prueba
     {
         Abre();
         Carrera();
-        Globales.tipo_emegente_video = 1;
-        Escena.Choca();
-        Espera(1);
+        Choca(1);
         Assert.True(EnSitio(control.init_ventanaVideo, control.target_ventanaVideo));
         control.OnVerVideo();
         if (!AndroidNativeFunctions.isConnectInternet())
@@ -227,9 +225,7 @@ public class Trabajos : Prueba
     {
         Abre();
         Carrera();
-        Globales.tipo_emegente_video = 2;
-        Escena.Choca();
-        Espera(1);
+        Choca(2);
         control.OnCancelVideo();
         GameObject[] piezas = TrackGenerator.getInstance().piezas;
         piezas[0].transform.position = new Vector3(0, 0, 500);
