@@ -1023,6 +1023,7 @@ public class JuegoteRunControlador : MonoBehaviour, AdMobVideoRewardScript.IAdMo
         {
             emergente_continue.SetActive(false);
             AndroidNativeFunctions.ShowToast("There is no network connection");
+            OnCancelVideo();
         }
     }
     public void OnYes()

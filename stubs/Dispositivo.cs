@@ -1,13 +1,15 @@
 // Sustituto de las funciones del telefono (red, avisos toast y vibracion): la red es la de esta maquina,
-// el toast y la vibracion se escriben en la consola.
+// el toast y la vibracion se escriben en la consola. Una prueba puede quitar la red con sinRed.
 using System;
 using System.Net.NetworkInformation;
 
 public static class AndroidNativeFunctions
 {
+    public static bool sinRed;
+
     public static bool isConnectInternet()
     {
-        return NetworkInterface.GetIsNetworkAvailable();
+        return !sinRed && NetworkInterface.GetIsNetworkAvailable();
     }
 
     public static void ShowToast(string mensaje)

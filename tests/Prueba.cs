@@ -26,6 +26,7 @@ public abstract class Prueba : IDisposable
     public void Dispose()
     {
         File.Delete(prefs);
+        AndroidNativeFunctions.sinRed = false;
     }
 
     protected static void Espera(float segundos)

@@ -221,6 +221,20 @@ public class Trabajos : Prueba
     }
 
     [Fact]
+    public void Sin_red_ver_el_video_avisa_y_termina_la_partida()
+    {
+        Abre();
+        Carrera();
+        Choca(1);
+        AndroidNativeFunctions.sinRed = true;
+        control.OnVerVideo();
+        Assert.Equal(1, Veces("[toast] There is no network connection"));
+        Assert.Equal(1, AudioListener.volume);
+        Assert.False(Globales.tieneEmergenteVideo);
+        Assert.False(control.player.activeSelf);
+    }
+
+    [Fact]
     public void Tras_la_carrera_reinicio_vuelve_al_inicio_y_jugar_otra_vez_recoloca_la_pista()
     {
         Abre();
