@@ -465,7 +465,6 @@ public class JuegoteRunControlador : MonoBehaviour, AdMobVideoRewardScript.IAdMo
             }
             //Descontamos y guardamos en PlayerPrefs
             total_coins = total_coins - get_precio_objetivo();
-            int mo = PlayerPrefs.GetInt("totalCoins", 0);
             PlayerPrefs.SetInt("totalCoins", total_coins);
             dinerito.text = total_coins.ToString();
 
